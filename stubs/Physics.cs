@@ -1,0 +1,51 @@
+// Stand-in for the Unity engine's physics: a ray hits the object the host tapped this frame.
+namespace UnityEngine
+{
+	public struct Ray
+	{
+	}
+
+	public struct RaycastHit
+	{
+		public Transform transform;
+	}
+
+	public static class Physics
+	{
+		// Hits the tapped object when it is active in the hierarchy and has a Collider.
+		public static bool Raycast (Ray ray, out RaycastHit hit)
+		{
+			hit = new RaycastHit ();
+			if (Engine.tapHit == null)
+				return false;
+			hit.transform = Engine.tapHit.transform;
+			return true;
+		}
+
+		public static bool Raycast (Ray ray, out RaycastHit hit, float distance)
+		{
+			return Raycast (ray, out hit);
+		}
+	}
+
+	public class Collider : Component
+	{
+	}
+
+	public class Collision
+	{
+	}
+
+	public enum RigidbodyConstraints
+	{
+		None = 0,
+		FreezePosition = 14,
+		FreezeRotation = 112
+	}
+
+	public class Rigidbody : Component
+	{
+		public RigidbodyConstraints constraints;
+		public Vector3 velocity;
+	}
+}
