@@ -9,6 +9,9 @@ public class DirectionalArrow : MonoBehaviour {
 		if (!UtilityFunctions.IsInGame ()) {
 			this.renderer.enabled = false;
 			this.enabled = false;
+		} else {
+			theLevelManager = GameObject.Find ("LevelManager").GetComponent<LevelManager> ();
+			theLevelManager.SetDirectionalArrow (this);
 		}
 	}
 	

@@ -466,11 +466,11 @@ public class GoogleScript : MonoBehaviour
             {
                 
                 //first time played this game
-                if (PlayerPrefs.GetInt("FirstPlay") == 1)
+                if (PlayerPrefs.GetInt("FirstPlayTutorial") == 1)
                 {
                     // Clearing the flag in PlayerPrefs and then saving through SaveScore keeps the
                     // one-time unlock from repeating on the next sign-in.
-                    PlayerPrefs.SetInt("FirstPlay", 0);
+                    PlayerPrefs.SetInt("FirstPlayTutorial", 0);
                     UnlockAchievementNow(23);
 
                     SaveScore.Instance.save_on_android();

@@ -150,6 +150,9 @@ public class LevelManager : MonoBehaviour
 		GameObject	AudioObject = Camera.main.gameObject;
 		// A fresh AudioSource is added to the main camera every time this starts.
 		myAudioSource = AudioObject.AddComponent<AudioSource> ();
+
+		// Shows the first spot and points the arrow at it.
+		LoadNextLevel ();
 	}
 
 	public void SetDirectionalArrow (DirectionalArrow _directionalArrow)

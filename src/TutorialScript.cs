@@ -42,7 +42,7 @@ public class TutorialScript : MonoBehaviour
             if (hit.transform.name == "SkipTutorial" && !Tut_5.activeSelf)
             {
                 up1 = false; up2 = false; up3 = false; up4 = false;
-                SaveScore.Instance.SetPause(-1);
+                SaveScore.Instance.UnPauseImmediately();
                 Tut_1.SetActive(false);
                 Tut_2.SetActive(false);
                 Tut_3.SetActive(false);

@@ -94,8 +94,9 @@ public class menu_script : MonoBehaviour
         }
 
 
-        // The key is only written here, so FirstTimePlaying is true on the very first launch and
-        // false on every later one, whatever the value stored under the key.
+        // The key is created here on the very first launch, so FirstTimePlaying is true then and
+        // false on every later one, whatever the value stored under the key (GoogleScript clears it
+        // once the first-play achievement is unlocked).
         if (!PlayerPrefs.HasKey("FirstPlayTutorial"))
         {
             PlayerPrefs.SetInt("FirstPlayTutorial", 1);
