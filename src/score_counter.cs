@@ -20,6 +20,7 @@ public class score_counter : MonoBehaviour
         // The starting score is the value set in the inspector, stored as a float so that
         // fractional decrements accumulate.
         tim1 = current_score;
+        SaveScore.Instance.current_score = current_score;
     }
 
     // Update is called once per frame

@@ -99,6 +99,9 @@ public class LevelTests
 		Assert.Equal (1, Play.Save.TotalUsedFlashback);
 		Assert.True (Camera.main.GetComponent<GrayscaleEffect> ().enabled);
 
+		Play.Run ("slide NGUISlider 0.05", "wait 8");
+		Assert.Equal (1000, Play.Save.current_score);
+
 		Play.Run ("slide NGUISlider 0.95", "wait 8");
 		Assert.Equal (5, Play.Obj ("Car").transform.position.x);
 		Assert.True (Play.Save.current_score > crashScore);
