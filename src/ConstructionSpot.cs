@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 public class ConstructionSpot : MonoBehaviour
@@ -69,17 +70,17 @@ public class ConstructionSpot : MonoBehaviour
 									break;
 								case "Position":
 									// Exactly three comma separated numbers are expected; fewer
-									// throw, and float.Parse follows the current culture.
+									// throw. They are read with '.' as SaveData writes them.
 									string[] positionDetails = prop [1].Split (',');
-									position.x = float.Parse (positionDetails [0]);
-									position.y = float.Parse (positionDetails [1]);
-									position.z = float.Parse (positionDetails [2]);
+									position.x = float.Parse (positionDetails [0], CultureInfo.InvariantCulture);
+									position.y = float.Parse (positionDetails [1], CultureInfo.InvariantCulture);
+									position.z = float.Parse (positionDetails [2], CultureInfo.InvariantCulture);
 									break;
 								case "Rotation":
 									string[] rotationDetails = prop [1].Split (',');
-									rotation.x = float.Parse (rotationDetails [0]);
-									rotation.y = float.Parse (rotationDetails [1]);
-									rotation.z = float.Parse (rotationDetails [2]);
+									rotation.x = float.Parse (rotationDetails [0], CultureInfo.InvariantCulture);
+									rotation.y = float.Parse (rotationDetails [1], CultureInfo.InvariantCulture);
+									rotation.z = float.Parse (rotationDetails [2], CultureInfo.InvariantCulture);
 									break;
 								}
 							} else {
@@ -122,21 +123,21 @@ public class ConstructionSpot : MonoBehaviour
 					SaveDataStringBuilder.Append ("|");
 					SaveDataStringBuilder.Append ("Position");
 					SaveDataStringBuilder.Append ("=");
-					SaveDataStringBuilder.Append (constructionPart.transform.localPosition.x);
+					SaveDataStringBuilder.Append (constructionPart.transform.localPosition.x.ToString (CultureInfo.InvariantCulture));
 					SaveDataStringBuilder.Append (",");
-					SaveDataStringBuilder.Append (constructionPart.transform.localPosition.y);
+					SaveDataStringBuilder.Append (constructionPart.transform.localPosition.y.ToString (CultureInfo.InvariantCulture));
 					SaveDataStringBuilder.Append (",");
-					SaveDataStringBuilder.Append (constructionPart.transform.localPosition.z);
+					SaveDataStringBuilder.Append (constructionPart.transform.localPosition.z.ToString (CultureInfo.InvariantCulture));
 					SaveDataStringBuilder.Append ("|");
 					SaveDataStringBuilder.Append ("Rotation");
 					SaveDataStringBuilder.Append ("=");
 					// Rotations are rounded to whole degrees with "F0", while positions keep full
 					// precision.
-					SaveDataStringBuilder.Append (constructionPart.transform.localEulerAngles.x.ToString ("F0"));
+					SaveDataStringBuilder.Append (constructionPart.transform.localEulerAngles.x.ToString ("F0", CultureInfo.InvariantCulture));
 					SaveDataStringBuilder.Append (",");
-					SaveDataStringBuilder.Append (constructionPart.transform.localEulerAngles.y.ToString ("F0"));
+					SaveDataStringBuilder.Append (constructionPart.transform.localEulerAngles.y.ToString ("F0", CultureInfo.InvariantCulture));
 					SaveDataStringBuilder.Append (",");
-					SaveDataStringBuilder.Append (constructionPart.transform.localEulerAngles.z.ToString ("F0"));
+					SaveDataStringBuilder.Append (constructionPart.transform.localEulerAngles.z.ToString ("F0", CultureInfo.InvariantCulture));
 					SaveDataStringBuilder.Append	("+");
 				}
 			}		

@@ -262,6 +262,7 @@ public class GoogleScript : MonoBehaviour
         {
             // Destroy this gameObject
             Destroy(this.gameObject);
+            return;
         }
         DontDestroyOnLoad(transform.gameObject);
         if (Constants.USE_GOOGLE_SERVICES)
@@ -726,7 +727,7 @@ public class GoogleScript : MonoBehaviour
     //achievement helper methods
     bool bought_Cars(int first, int last)
     {
-        if (first > 0 && last <= 0 && first < last)
+        if (first > 0 && last <= Constants.CARS_AVAILABLE_AMOUNT && first < last)
         {
             for (int i = first - 1; i < last; i++)
             {
@@ -735,8 +736,9 @@ public class GoogleScript : MonoBehaviour
                     return false;
                 }
             }
+            return true;
         }
-        return true;
+        return false;
     }
     /// <summary>
     /// Finishing the game means every entry in LevelsUnlocked has reached 20, the same test used

@@ -44,6 +44,10 @@ public class WheelOfFortune : MonoBehaviour
 	private bool Finished = false;
 	private float BackTim = 0f;
 
+	// A tap is caught in Update, since a rendered frame may run no fixed step, and used by the next fixed step.
+	private bool Tapped = false;
+	private Vector2 CornerOffset;
+
 	/// <summary>
 	/// Looked up by reflection as "WheelPiece_" + i, so TotalPieces must stay between 1 and 10.
 	/// </summary>
@@ -79,6 +83,7 @@ public class WheelOfFortune : MonoBehaviour
 	{
 		WheelOfFortuneSource = SetUpEngineAudioSource (WheelOfFortuneSound);
 
+		CornerOffset = transform.parent.GetComponent<UIAnchor>().relativeOffset;
 		ReturnToPos();
 		
 		AllowSpin = false;
@@ -182,7 +187,7 @@ public class WheelOfFortune : MonoBehaviour
 			RaycastHit hit;		
 			Ray ray = ourCamera.ScreenPointToRay(Input.mousePosition);
 
-			if (Input.GetMouseButtonDown (0) && Physics.Raycast (ray, out hit)) 
+			if (Tapped && Physics.Raycast (ray, out hit)) 
 			{
 				if (hit.transform.name == "WheelOfFortune") 
 				{
@@ -190,6 +195,7 @@ public class WheelOfFortune : MonoBehaviour
 					StartSpin();
 				}
 			}
+			Tapped = false;
 
 
 			StarTimer += Time.deltaTime;
@@ -216,7 +222,7 @@ public class WheelOfFortune : MonoBehaviour
 		if (Spinning) {
 
 			// This is reapplied every step while spinning. ReturnToPos undoes it back to
-			// bottom-right at 0.5 scale.
+			// bottom-right at its first offset and 0.5 scale.
 			transform.parent.GetComponent<UIAnchor>().side = UIAnchor.Side.Center;
 			transform.parent.GetComponent<UIAnchor>().relativeOffset = new Vector2(0, 0.05f);
 			
@@ -263,9 +269,16 @@ public class WheelOfFortune : MonoBehaviour
 		}
 	}
 
+	void Update ()
+	{
+		if (Input.GetMouseButtonDown (0))
+			Tapped = true;
+	}
+
 	void ReturnToPos()
 	{
 		transform.parent.GetComponent<UIAnchor>().side = UIAnchor.Side.BottomRight;
+		transform.parent.GetComponent<UIAnchor>().relativeOffset = CornerOffset;
 
 
 		transform.localPosition = new Vector3(-141, 296, 0);

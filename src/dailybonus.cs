@@ -31,10 +31,14 @@ public class dailybonus : MonoBehaviour
 		BuySoundSource = SetUpEngineAudioSource (BuySound, .5f);
 
 		SetThisActive = false;
+		// A week that began late in December counts on past the new year's first days.
+		int today = System.DateTime.Now.DayOfYear;
+		if (today < PlayerPrefs.GetInt("FirstDay"))
+			today += DateTime.IsLeapYear(System.DateTime.Now.Year - 1) ? 366 : 365;
 		for (int i=1; i<=7; i++) {
 			// With FirstDay 100 and DailyReward 2, only day-of-year 103 matches (i=3, 1000 coins).
 			// A missed day means no later i can match.
-			if (PlayerPrefs.GetInt("FirstDay") + i == System.DateTime.Now.DayOfYear
+			if (PlayerPrefs.GetInt("FirstDay") + i == today
 			    && PlayerPrefs.GetInt("DailyReward") == i-1)
 			{
 				// Bumped before granting, so reopening the same day no longer matches.

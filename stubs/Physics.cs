@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine's physics: a ray hits the object the host tapped this frame.
+// Stand-in for the Unity engine's physics: a ray hits the object the host tapped this frame, or else
+// the one last tapped, where the pointer stays.
 namespace UnityEngine
 {
 	public struct Ray
@@ -16,9 +17,10 @@ namespace UnityEngine
 		public static bool Raycast (Ray ray, out RaycastHit hit)
 		{
 			hit = new RaycastHit ();
-			if (Engine.tapHit == null)
+			GameObject go = Engine.tapping ? Engine.tapHit : Engine.pointer;
+			if (go == null || go.destroyed || !go.activeInHierarchy || go.GetComponent<Collider> () == null)
 				return false;
-			hit.transform = Engine.tapHit.transform;
+			hit.transform = go.transform;
 			return true;
 		}
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -171,21 +172,28 @@ public class LevelTests
 	[Fact]
 	public void ConstructionSpotSavesAndLoadsThePartsOfEachFloor ()
 	{
-		Play.Start (Level1, "Tutorial", 0);
-		ConstructionSpot spot = Play.Get<ConstructionSpot> ("ConstructionSpot");
-		spot.AddConstructionAndPrefab ("Floor", 0, 1, new Vector3 (1, 2, 3), new Vector3 (0, 90, 0));
-		string data = spot.SaveData ();
-		Assert.Equal ("ConstructionSpot_1:>ID=Floor|Position=1,2,3|Rotation=0,90,0+>", data);
+		// A device whose culture writes decimals with a comma.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
+		try {
+			Play.Start (Level1, "Tutorial", 0);
+			ConstructionSpot spot = Play.Get<ConstructionSpot> ("ConstructionSpot");
+			spot.AddConstructionAndPrefab ("Floor", 0, 1, new Vector3 (1.5f, 2, 3), new Vector3 (0, 90, 0));
+			string data = spot.SaveData ();
+			Assert.Equal ("ConstructionSpot_1:>ID=Floor|Position=1.5,2,3|Rotation=0,90,0+>", data);
 
-		Play.Restart (Level1);
-		spot = Play.Get<ConstructionSpot> ("ConstructionSpot");
-		spot.LoadData (data.Substring (data.IndexOf (':') + 1), 1);
-		Assert.Empty (spot.construction [0]);
-		ConstructionPart part = Assert.Single (spot.construction [1]);
-		Assert.Equal ("Floor", part.ID);
-		Assert.Equal (1, part.Level);
-		Assert.Equal (3, part.transform.localPosition.z);
-		Assert.Same (spot.transform, part.transform.parent);
+			Play.Restart (Level1);
+			spot = Play.Get<ConstructionSpot> ("ConstructionSpot");
+			spot.LoadData (data.Substring (data.IndexOf (':') + 1), 1);
+			Assert.Empty (spot.construction [0]);
+			ConstructionPart part = Assert.Single (spot.construction [1]);
+			Assert.Equal ("Floor", part.ID);
+			Assert.Equal (1, part.Level);
+			Assert.Equal (new Vector3 (1.5f, 2, 3), part.transform.localPosition);
+			Assert.Same (spot.transform, part.transform.parent);
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]

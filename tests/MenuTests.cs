@@ -121,7 +121,12 @@ public class MenuTests
 		PlayerPrefs.SetInt ("StarsCollectedForFreeSpin", 10);
 		Play.Restart (Menu);
 		Assert.True (Play.Get<WheelOfFortune> ("WheelOfFortune").AllowSpin);
-		Play.Run ("tap WheelOfFortune");
+		// Tapped on a rendered frame that runs no fixed step, the spin starts at the next step.
+		Engine.FramesPerFixedStep = 2;
+		if (Time.frameCount % 2 == 1)
+			Play.Run ("wait 1");
+		Play.Run ("tap WheelOfFortune", "wait 1");
+		Assert.False (Play.Get<WheelOfFortune> ("WheelOfFortune").AllowSpin);
 		Assert.Equal (0, PlayerPrefs.GetInt ("StarsCollectedForFreeSpin"));
 	}
 
