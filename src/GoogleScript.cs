@@ -434,8 +434,8 @@ public class GoogleScript : MonoBehaviour
             // The leaderboard field is looked up by name through reflection, so
             // SaveScore.Instance.PlayArea must match an existing LB_ field: PlayArea 3 reads LB_3.
             // Renaming or removing an LB_ field fails only at run time, when GetField returns
-            // null. The score is cast to long because submitScore takes a long.
-            PlayGameServices.submitScore((string)this.GetType().GetField("LB_" + SaveScore.Instance.PlayArea).GetValue(this), (long)SaveScore.Instance.current_score);
+            // null.
+            PlayGameServices.submitScore((string)this.GetType().GetField("LB_" + SaveScore.Instance.PlayArea).GetValue(this), SaveScore.Instance.current_score);
         }
     }
     public void UnlockAchievementNow(int ID)

@@ -9,8 +9,7 @@ public class Level
 	public ParkingSpot GetParkingSpot (int index)
 	{
 		if (index >= 0 && index < TheParkingSpots.Length) {
-			ParkingSpot result = TheParkingSpots [index];
-			return result;
+			return TheParkingSpots [index];
 		}
 		
 		return null;
@@ -147,9 +146,8 @@ public class LevelManager : MonoBehaviour
 		countDownTimer = baseCountDownTimer;
 		currentLevelState = LevelState.InGame;
 
-		GameObject	AudioObject = Camera.main.gameObject;
 		// A fresh AudioSource is added to the main camera every time this starts.
-		myAudioSource = AudioObject.AddComponent<AudioSource> ();
+		myAudioSource = Camera.main.gameObject.AddComponent<AudioSource> ();
 
 		// Shows the first spot and points the arrow at it.
 		LoadNextLevel ();
@@ -204,7 +202,7 @@ public class LevelManager : MonoBehaviour
 	private void EndCurrentLevel ()
 	{
 		if (currentParkingSpotGameObject.activeSelf) {
-			currentParkingSpotGameObject.gameObject.SetActive (false);
+			currentParkingSpotGameObject.SetActive (false);
 		}
 		switch (currentParkingSpot.BehaviourConstructionPart) {
 		case ParkingSpot.behaviourObject.SetActive:
@@ -258,7 +256,7 @@ public class LevelManager : MonoBehaviour
 		if (currentParkingSpot != null) {
 			currentParkingSpotGameObject = currentParkingSpot.TheParkingSpot;
 			if (!currentParkingSpotGameObject.activeSelf) {
-				currentParkingSpotGameObject.gameObject.SetActive (true);
+				currentParkingSpotGameObject.SetActive (true);
 			}
 			theDirectionalArrow.Target = currentParkingSpotGameObject.transform;
 		}
@@ -273,9 +271,7 @@ public class LevelManager : MonoBehaviour
 			// Counts down from 3 seconds while both hit spots stay occupied.
 			countDownTimer -= Time.deltaTime;
 			
-			string secondDecimal = "0.";
-			
-			timeLabel.text = countDownTimer.ToString (secondDecimal);
+			timeLabel.text = countDownTimer.ToString ("0.");
 			
 			// When the timer runs out, the increment goes through the setter and moves to the next
 			// spot or ends the level.

@@ -50,16 +50,16 @@ public class PauseMenuScript : MonoBehaviour
                     // offers a purchase instead.
                     if (SaveScore.Instance.Bought_SkipLevel >= 1)
                     {
-                        AYS.transform.Find("aysbg").transform.Find("Label1").GetComponent<UILabel>().text = "Are you sure you want to skip the level?";
+                        AYS.transform.Find("aysbg").Find("Label1").GetComponent<UILabel>().text = "Are you sure you want to skip the level?";
                         // Picks singular or plural wording: 1 gives "1 more time", 3 gives "3 more
                         // times".
                         if(SaveScore.Instance.Bought_SkipLevel == 1)
                         {
-                            AYS.transform.Find("aysbg").transform.Find("Label2").GetComponent<UILabel>().text = "You can skip " + SaveScore.Instance.Bought_SkipLevel + " more time.";
+                            AYS.transform.Find("aysbg").Find("Label2").GetComponent<UILabel>().text = "You can skip " + SaveScore.Instance.Bought_SkipLevel + " more time.";
                         }
                         else
                         {
-                            AYS.transform.Find("aysbg").transform.Find("Label2").GetComponent<UILabel>().text = "You can skip " + SaveScore.Instance.Bought_SkipLevel + " more times.";
+                            AYS.transform.Find("aysbg").Find("Label2").GetComponent<UILabel>().text = "You can skip " + SaveScore.Instance.Bought_SkipLevel + " more times.";
                         }
                     }
                     else
@@ -67,8 +67,8 @@ public class PauseMenuScript : MonoBehaviour
                         // Marks the dialog as a purchase offer, so Yes buys a pack rather than
                         // skipping.
                         NotOwned = true;
-                        AYS.transform.Find("aysbg").transform.Find("Label1").GetComponent<UILabel>().text = "You cannot skip the level";
-                        AYS.transform.Find("aysbg").transform.Find("Label2").GetComponent<UILabel>().text = "Would you like to buy 5?";
+                        AYS.transform.Find("aysbg").Find("Label1").GetComponent<UILabel>().text = "You cannot skip the level";
+                        AYS.transform.Find("aysbg").Find("Label2").GetComponent<UILabel>().text = "Would you like to buy 5?";
                     }
                     SkipButtonPressed = true;
                 }
@@ -112,8 +112,7 @@ public class PauseMenuScript : MonoBehaviour
                     // The scene changes go through the loading screen: set NextScene first, then
                     // OpenClose(2) loads it.
                     SaveScore.Instance.NextScene = Constants.LEVEL_SELECTION_SCENE_NUMBER;
-                    GameObject Camera = GameObject.Find("NGUI_LoadingUP");
-                    Camera.GetComponent<LoadingScreen>().OpenClose(2);
+                    GameObject.Find("NGUI_LoadingUP").GetComponent<LoadingScreen>().OpenClose(2);
                 }
 
                 if (hit.transform.name == "more_btn")
@@ -124,16 +123,14 @@ public class PauseMenuScript : MonoBehaviour
                 if (hit.transform.name == "customize_btn")
                 {
                     SaveScore.Instance.NextScene = Constants.CUSTOMIZE_MENU_SCENE_NUMBER;
-                    GameObject Camera = GameObject.Find("NGUI_LoadingUP");
-                    Camera.GetComponent<LoadingScreen>().OpenClose(2);
+                    GameObject.Find("NGUI_LoadingUP").GetComponent<LoadingScreen>().OpenClose(2);
                 }
 
                 if (hit.transform.name == "replay_btn")
                 {
                     // Replay reloads the scene whose number is held in CurrentScene.
                     SaveScore.Instance.NextScene = SaveScore.Instance.CurrentScene;
-                    GameObject Camera = GameObject.Find("NGUI_LoadingUP");
-                    Camera.GetComponent<LoadingScreen>().OpenClose(2);
+                    GameObject.Find("NGUI_LoadingUP").GetComponent<LoadingScreen>().OpenClose(2);
                 }
 
                 if (hit.transform.name == "Settings_btn")

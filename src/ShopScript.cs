@@ -43,8 +43,7 @@ public class ShopScript : MonoBehaviour {
         {
             ClickSoundSource.PlayOneShot(ClickSound);
             SaveScore.Instance.NextScene = Constants.MENU_SCREEN_SCENE_NUMBER;
-            GameObject Camera = GameObject.Find("NGUI_LoadingUP");
-            Camera.GetComponent<LoadingScreen>().OpenClose(2);
+            GameObject.Find("NGUI_LoadingUP").GetComponent<LoadingScreen>().OpenClose(2);
 
             ll = GameObject.Find("MoneyLabel");
             ll.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
@@ -72,8 +71,7 @@ public class ShopScript : MonoBehaviour {
             {
                 ClickSoundSource.PlayOneShot(ClickSound);
                 SaveScore.Instance.NextScene = Constants.MENU_SCREEN_SCENE_NUMBER;
-                GameObject Camera = GameObject.Find("NGUI_LoadingUP");
-                Camera.GetComponent<LoadingScreen>().OpenClose(2);
+                GameObject.Find("NGUI_LoadingUP").GetComponent<LoadingScreen>().OpenClose(2);
 
                 ll = GameObject.Find("MoneyLabel");
                 ll.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();

@@ -103,12 +103,7 @@ public class TutorialScript : MonoBehaviour
                 tuttim2 = 0;
                 Tut_5.SetActive(true);
 
-                GameObject TempCar = GameObject.Find("Car").GetComponent<MainCarScript>().MyCar;
-
-                // TempCar is reassigned straight away, so the flashback flag is set on the object
-                // named "Car" itself.
-                TempCar = GameObject.Find("Car");
-                TempCar.GetComponent<MainCarScript>().ActivateFlashBack = true;
+                GameObject.Find("Car").GetComponent<MainCarScript>().ActivateFlashBack = true;
                 PlayerPrefs.SetInt("ActivateFlashBack", 1);
                 SaveScore.Instance.level_failed = false;
 

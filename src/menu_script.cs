@@ -29,9 +29,7 @@ public class menu_script : MonoBehaviour
     AudioSource SetUpEngineAudioSource(AudioClip clip, float vol = 0.5f, bool lp = false)
     {
 
-        GameObject go = Camera.main.gameObject;
-
-        AudioSource source = (AudioSource)go.AddComponent<AudioSource>();
+        AudioSource source = Camera.main.gameObject.AddComponent<AudioSource>();
 
         source.clip = clip;
 

@@ -40,9 +40,7 @@ public class score_counter : MonoBehaviour
                     // because of the ceiling. It reaches 99 only once tim1 is at or below 99.
                     tim1 -= 2f * Time.deltaTime;
 
-                    float num = tim1;
-
-                    current_score = Mathf.CeilToInt(num);
+                    current_score = Mathf.CeilToInt(tim1);
 
                     // Clamps the score at 0. tim1 itself keeps going negative.
                     if (current_score <= 0)
