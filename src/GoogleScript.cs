@@ -741,12 +741,12 @@ public class GoogleScript : MonoBehaviour
         return false;
     }
     /// <summary>
-    /// Finishing the game means every entry in LevelsUnlocked has reached 20, the same test used
-    /// for the 20-level achievement.
+    /// Finishing the game means every entry in LevelsUnlocked has reached Constants.LEVEL_AMOUNT
+    /// (20), the same test used for the 20-level achievement.
     /// </summary>
     bool finished_Game()
     {
-        return finished_Levels(20);
+        return finished_Levels(Constants.LEVEL_AMOUNT);
     }
     /// <summary>
     /// A level count counts as reached only when every entry in LevelsUnlocked is at least the
@@ -765,11 +765,11 @@ public class GoogleScript : MonoBehaviour
         return true;
     }
     /// <summary>
-    /// An area counts as finished when the current level is exactly 20.
+    /// An area counts as finished when the current level is exactly Constants.LEVEL_AMOUNT.
     /// </summary>
     bool finished_Current_Area()
     {
-        if (SaveScore.Instance.current_lvl == 20)
+        if (SaveScore.Instance.current_lvl == Constants.LEVEL_AMOUNT)
         {
             return true;
         }

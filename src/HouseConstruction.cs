@@ -69,7 +69,7 @@ public class ConstructionPart : MonoBehaviour
 	public void SetLevel (int levelInWhichThisIsPlaced)
 	{
 		//so no level messes this up
-		if (levelInWhichThisIsPlaced <= 0 || levelInWhichThisIsPlaced > 20) {
+		if (levelInWhichThisIsPlaced <= 0 || levelInWhichThisIsPlaced > Constants.LEVEL_AMOUNT) {
 			levelInWhichThisIsPlaced = SaveScore.Instance.current_lvl;
 		}
 			

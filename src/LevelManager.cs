@@ -45,7 +45,7 @@ public class ParkingSpot
 
 public class LevelManager : MonoBehaviour
 {
-	public Level[] LevelArray = new Level[20];
+	public Level[] LevelArray = new Level[Constants.LEVEL_AMOUNT];
 	
 	private int timesParked;
 	public int TimesParked {
