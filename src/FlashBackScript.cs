@@ -15,7 +15,7 @@ public class FlashBackScript : MonoBehaviour {
     private float tim;
     private int ResetFlashBackDrive;
     private bool ResetBoolFlashBackDrive;
-    private bool Switch1;
+    private bool ResetOnPress;
     private MainCarScript MCS;
     private bool PositionSet;
     private GameObject NGUISlider;
@@ -148,12 +148,12 @@ public class FlashBackScript : MonoBehaviour {
 				}
 				if (ActivateFlashBack == true) { //follow the lists to count back what the player has done
 						
-						// Switch1 is set while rewind is off, so the first active frame resets the
-						// slider to 1 and the indices to the newest entry.
-						if (Switch1) { //reset flashback variables on press
+						// ResetOnPress is set while rewind is off, so the first active frame resets
+						// the slider to 1 and the indices to the newest entry.
+						if (ResetOnPress) { //reset flashback variables on press
 								NGUISlider = GameObject.Find ("NGUISlider");
 								NGUISlider.GetComponent<UISlider>().value = 1;
-								Switch1 = false;
+								ResetOnPress = false;
 								FlashBackScoreAmmount = FlashBackScoreList.Count - 1;
 								FlashBackAmmount = FlashBackPositionList.Count - 1;
 						}
@@ -179,7 +179,7 @@ public class FlashBackScript : MonoBehaviour {
 								FlashBackScoreAmmount = Mathf.CeilToInt(NGUISlider.GetComponent<UISlider> ().value * (FlashBackScoreList.Count - 1)) - 1; //sets flashback score ammount to the corrisponding position in the array
 						}
 				} else {
-						Switch1 = true;
+						ResetOnPress = true;
 				}
 				
 				if (FrameSkip == 0 || UpdateWithoutSkip == true) {

@@ -11,7 +11,7 @@ public class GoogleScript : MonoBehaviour
     public bool TryLoginNow;
     public bool TryLogoutNow;
 
-    Camera MyCam3;
+    Camera UICam;
     public AudioClip AchievementUnlocked;
     public AudioSource AchievementUnlockedSource;
 
@@ -233,7 +233,7 @@ public class GoogleScript : MonoBehaviour
     void Start()
     {
         AchievementUnlockedSource = SetUpEngineAudioSource(AchievementUnlocked);
-       MyCam3 = GameObject.Find("UICamera").camera;
+       UICam = GameObject.Find("UICamera").camera;
         if (Constants.USE_GOOGLE_SERVICES)
         {
             SetAllCodes();
@@ -298,11 +298,11 @@ public class GoogleScript : MonoBehaviour
         }
         // The UI camera is looked up again after a scene change, because a stored reference to a
         // destroyed camera compares equal to null in Unity.
-        if (MyCam3 == null)
+        if (UICam == null)
         {
-            MyCam3 = GameObject.Find("UICamera").camera;
+            UICam = GameObject.Find("UICamera").camera;
         }
-        Ray ray = MyCam3.ScreenPointToRay(Input.mousePosition);
+        Ray ray = UICam.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit = new RaycastHit();
         // Clicks go through a ray from the UI camera, and buttons are told apart by their object
         // names. Renaming a button in the scene silently turns its action off.

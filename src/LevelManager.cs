@@ -17,12 +17,12 @@ public class Level
 	
 	public GameObject GetParkingSpotGameObject (int index)
 	{
-		ParkingSpot rPS = GetParkingSpot (index);
+		ParkingSpot parkingSpot = GetParkingSpot (index);
 		
-		if (rPS == null)
+		if (parkingSpot == null)
 			return null;
 		
-		return rPS.TheParkingSpot;
+		return parkingSpot.TheParkingSpot;
 	}
 
 } 

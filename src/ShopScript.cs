@@ -8,7 +8,7 @@ using System.Collections;
 public class ShopScript : MonoBehaviour {
 
     public GameObject FBA, SLA;
-    GameObject ll;
+    GameObject MoneyLabel;
     public AudioClip ClickSound;
     public AudioClip BuySound, TransitionSound;
     public AudioSource ClickSoundSource, BuySoundSource;
@@ -32,8 +32,8 @@ public class ShopScript : MonoBehaviour {
         BuySoundSource = SetUpEngineAudioSource(BuySound, 0.5f);
 
 
-        ll = GameObject.Find("MoneyLabel");
-        ll.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
+        MoneyLabel = GameObject.Find("MoneyLabel");
+        MoneyLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
     }
 
     // Update is called once per frame
@@ -45,8 +45,8 @@ public class ShopScript : MonoBehaviour {
             SaveScore.Instance.NextScene = Constants.MENU_SCREEN_SCENE_NUMBER;
             GameObject.Find("NGUI_LoadingUP").GetComponent<LoadingScreen>().OpenClose(2);
 
-            ll = GameObject.Find("MoneyLabel");
-            ll.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
+            MoneyLabel = GameObject.Find("MoneyLabel");
+            MoneyLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
         }
 
         Camera uiCam = GameObject.Find("UICamera").camera;
@@ -73,8 +73,8 @@ public class ShopScript : MonoBehaviour {
                 SaveScore.Instance.NextScene = Constants.MENU_SCREEN_SCENE_NUMBER;
                 GameObject.Find("NGUI_LoadingUP").GetComponent<LoadingScreen>().OpenClose(2);
 
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
             }
 
             if (hit.transform.name == "Item_1")
@@ -87,8 +87,8 @@ public class ShopScript : MonoBehaviour {
 
                 // Refreshed straight after the purchase starts, so this shows the balance as it
                 // stands at that moment.
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
             }
 
             if (hit.transform.name == "Item_2")
@@ -97,8 +97,8 @@ public class ShopScript : MonoBehaviour {
                 PlayerPrefs.SetInt("salecoins", 40000);
                 UnibillManager.BuyPack(1);
 
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
             }
 
             if (hit.transform.name == "Item_3")
@@ -107,8 +107,8 @@ public class ShopScript : MonoBehaviour {
                 PlayerPrefs.SetInt("salecoins", 100000);
                 UnibillManager.BuyPack(2);
 
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
             }
 
             if (hit.transform.name == "Item_4")
@@ -117,8 +117,8 @@ public class ShopScript : MonoBehaviour {
                 PlayerPrefs.SetInt("salecoins", 260000);
                 UnibillManager.BuyPack(3);
 
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
             }
 
             if (hit.transform.name == "Item_5")
@@ -127,8 +127,8 @@ public class ShopScript : MonoBehaviour {
                 PlayerPrefs.SetInt("salecoins", 1060000);
                 UnibillManager.BuyPack(4);
 
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
             }
 
             if (hit.transform.name == "Item_6")
@@ -137,8 +137,8 @@ public class ShopScript : MonoBehaviour {
                 PlayerPrefs.SetInt("salecoins", 650000);
                 UnibillManager.BuyPack(5);
 
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
             }
 
             if (hit.transform.name == "Item_7")
@@ -147,8 +147,8 @@ public class ShopScript : MonoBehaviour {
 
                 UnibillManager.BuyPack(6);
 
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
             }
 
             if (hit.transform.name == "Item_8")
@@ -157,8 +157,8 @@ public class ShopScript : MonoBehaviour {
 
                 UnibillManager.BuyPack(7);
 
-                ll = GameObject.Find("MoneyLabel");
-                ll.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
+                MoneyLabel = GameObject.Find("MoneyLabel");
+                MoneyLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
             }
         }
     

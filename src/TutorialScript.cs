@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Step-by-step tutorial. tuttim records the step, and up1 to up4 mark waits or taps still pending
-/// between steps. The game is paused while instruction cards are shown.
+/// Step-by-step tutorial. tuttim records the step, and waitBeforeCamStep, waitTapOnTut4,
+/// waitBeforeFlashBackStep and waitTapOnTut6 mark waits or taps still pending between steps. The
+/// game is paused while instruction cards are shown.
 /// </summary>
 public class TutorialScript : MonoBehaviour
 {
@@ -11,7 +12,7 @@ public class TutorialScript : MonoBehaviour
     public bool Tut_PutGasGear, Tut_PutGas, Tut_DidChangeCam, Tut_DidFlashback, Tut_DidStar, Once;
     public int tuttim;
     private float tuttim2;
-    private bool up1, up2, up3, up4;
+    private bool waitBeforeCamStep, waitTapOnTut4, waitBeforeFlashBackStep, waitTapOnTut6;
 
     void Start()
     {
@@ -41,7 +42,7 @@ public class TutorialScript : MonoBehaviour
             // starts.
             if (hit.transform.name == "SkipTutorial" && !Tut_5.activeSelf)
             {
-                up1 = false; up2 = false; up3 = false; up4 = false;
+                waitBeforeCamStep = false; waitTapOnTut4 = false; waitBeforeFlashBackStep = false; waitTapOnTut6 = false;
                 SaveScore.Instance.UnPauseImmediately();
                 Tut_1.SetActive(false);
                 Tut_2.SetActive(false);
@@ -65,12 +66,12 @@ public class TutorialScript : MonoBehaviour
 
         // After the step 2 card, the player drives for 2 seconds before the game pauses for the
         // camera step.
-        if (up1)
+        if (waitBeforeCamStep)
         {
             tuttim2 += Time.deltaTime;
             if (tuttim2 > 2f)
             {
-                up1 = false;
+                waitBeforeCamStep = false;
                 SaveScore.Instance.SetPause(-1);
                 Tut_bg.SetActive(true);
                 tuttim = 3;
@@ -80,23 +81,24 @@ public class TutorialScript : MonoBehaviour
             }
         }
 
-        // Any tap while up2 is set closes Tut_4, unpauses and starts another 2-second wait.
-        if (up2 && Input.GetMouseButtonDown(0))
+        // Any tap while waitTapOnTut4 is set closes Tut_4, unpauses and starts another 2-second
+        // wait.
+        if (waitTapOnTut4 && Input.GetMouseButtonDown(0))
         {
-            up2 = false;
+            waitTapOnTut4 = false;
             SaveScore.Instance.UnPauseImmediately();
             Tut_bg.SetActive(false);
             tuttim2 = 0;
             Tut_4.SetActive(false);
-            up3 = true;
+            waitBeforeFlashBackStep = true;
         }
-        if (up3)
+        if (waitBeforeFlashBackStep)
         {
             tuttim2 += Time.deltaTime;
             if (tuttim2 > 2f)
             {
                 SKIP.SetActive(false);
-                up3 = false;
+                waitBeforeFlashBackStep = false;
                 SaveScore.Instance.SetPause(-1);
                 Tut_bg.SetActive(true);
                 tuttim = 5;
@@ -115,9 +117,9 @@ public class TutorialScript : MonoBehaviour
         }
         // The final tap ends the tutorial and sets TutorialFinished before CheckAchievements, so
         // the achievement check sees it.
-        if (up4 && Input.GetMouseButtonDown(0))
+        if (waitTapOnTut6 && Input.GetMouseButtonDown(0))
         {
-            up4 = false;
+            waitTapOnTut6 = false;
 
             SaveScore.Instance.UnPauseImmediately();
             Tut_6.SetActive(false);
@@ -157,7 +159,7 @@ public class TutorialScript : MonoBehaviour
             Tut_2.SetActive(false);
             Tut_bg.SetActive(false);
             tuttim = 2;
-            up1 = true;
+            waitBeforeCamStep = true;
             SteerLIT.GetComponent<UITexture>().enabled = false;
             GasLIT.GetComponent<UITexture>().enabled = false;
             BrakeLIT.GetComponent<UITexture>().enabled = false;
@@ -176,7 +178,7 @@ public class TutorialScript : MonoBehaviour
             SaveScore.Instance.SetPause(-1);
             Tut_bg.SetActive(true);
             Tut_4.SetActive(true);
-            up2 = true;
+            waitTapOnTut4 = true;
         }
         else if (tuttim == 5)
         {
@@ -186,7 +188,7 @@ public class TutorialScript : MonoBehaviour
         }
         else if (tuttim == 6)
         {
-            up4 = false;
+            waitTapOnTut6 = false;
             SaveScore.Instance.UnPauseImmediately();
             Tut_6.SetActive(false);
             Tut_bg.SetActive(false);

@@ -71,10 +71,10 @@ public class menu_script : MonoBehaviour
 
         
 
-        GameObject currentScoreLabel = GameObject.Find("MoneyLabel");
+        GameObject MoneyLabel = GameObject.Find("MoneyLabel");
 
         // Throws if no object named MoneyLabel exists in the scene at start.
-        currentScoreLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
+        MoneyLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
 
       
 
@@ -191,9 +191,9 @@ public class menu_script : MonoBehaviour
 
                         // Refreshes the coin total, since the like reward can change Money after
                         // Start.
-                        GameObject currentScoreLabel = GameObject.Find("MoneyLabel");
+                        GameObject MoneyLabel = GameObject.Find("MoneyLabel");
 
-                        currentScoreLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
+                        MoneyLabel.GetComponent<UILabel>().text = SaveScore.Instance.Money.ToString();
                     }
                     else
                     {
