@@ -156,17 +156,12 @@ public class menu_script : MonoBehaviour
                         SettingsMenu.SetActive(false);
                     }
 
-                    #region GameFlow Changes
-
                     // Play goes to the customize scene only when its index exists in the build.
                     // With -1 or an index past levelCount it falls back to level selection.
                     if(Constants.CUSTOMIZE_MENU_SCENE_NUMBER > -1 && Constants.CUSTOMIZE_MENU_SCENE_NUMBER < Application.levelCount)
                            SaveScore.Instance.NextScene = Constants.CUSTOMIZE_MENU_SCENE_NUMBER;
                     else
                         SaveScore.Instance.NextScene = Constants.LEVEL_SELECTION_SCENE_NUMBER;
-
-
-                    #endregion
 
                     GameObject myLoadingUP = GameObject.Find("NGUI_LoadingUP");
                     // The scene change itself is left to the loading screen, which reads
