@@ -22,8 +22,8 @@ internal class RenderCubemapReflection : MonoBehaviour
     void Start()
     {
         // With low quality the component is disabled, but CheckFunction below still runs once. It
-        // returns because the key is not 1. While enabled with CreateOnce off, LateUpdate runs it every
-        // frame.
+        // returns because the key is not 1. While enabled with CreateOnce off, LateUpdate runs it
+        // every frame.
         if (PlayerPrefs.GetInt("HighQualityCars") == 0)
         {
             this.enabled = false;

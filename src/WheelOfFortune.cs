@@ -44,7 +44,8 @@ public class WheelOfFortune : MonoBehaviour
 	private bool Finished = false;
 	private float BackTim = 0f;
 
-	// A tap is caught in Update, since a rendered frame may run no fixed step, and used by the next fixed step.
+	// A tap is caught in Update, since a rendered frame may run no fixed step, and used by the next
+	// fixed step.
 	private bool Tapped = false;
 	private Vector2 CornerOffset;
 

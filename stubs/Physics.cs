@@ -13,7 +13,8 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		// Hits the tapped object when it is active in the hierarchy and has a Collider.
+		// Hits the object tapped this frame, or else the one last tapped, when it is active in the
+		// hierarchy and has a Collider.
 		public static bool Raycast (Ray ray, out RaycastHit hit)
 		{
 			hit = new RaycastHit ();
